@@ -18,7 +18,8 @@ public class ColourPickup : MonoBehaviour {
 			Destroy(gameObject);
 
 			// Runs in OnGUI, which can fire several times a frame before Destroy takes effect, so
-			// the 0.5 count and 50 energy may be added more than once.
+			// the flag is cleared to add the 0.5 count and 50 energy only once.
+			hasCollided = false;
 			GameController.pickupCount += 0.5;
 			GameController.demonicEnergy += 50;
 		}

@@ -14,8 +14,9 @@ public class HideBehaviour : MonoBehaviour
 	// Use this for initialization
 	private void Start ()
 	{
-		// Resets energy on each scene load, including the reload after levelling up.
+		// Resets energy and hiding on each scene load, including the reload after levelling up.
 		GameController.demonicEnergy = 100;
+		playerUndercover = false;
 	}
 
 	//! Checks for collisions with hide objects and light object

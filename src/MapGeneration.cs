@@ -68,7 +68,8 @@ public class MapGeneration : MonoBehaviour {
 		vertical = vertical + layerHeight;//moves up a level
 
 		//sets to random number of platforms
-		for (int i = 0; i < CountPlatformsOnLayer (); i++)
+		CountPlatformsOnLayer ();
+		for (int i = 0; i < platformsPerLevel; i++)
 		{
 			//creates a random vector along the layer
 			randomColumn = Random.Range (0, 8);
@@ -153,7 +154,7 @@ public class MapGeneration : MonoBehaviour {
 	{
 		randomCoverJump = Random.Range(1, 5);
 		//spawns once player hits the top of the platform left
-		if (player.transform.position.y > (layerCount + 5)) {
+		if (player.transform.position.y > (layerCount * layerHeight + 5)) {
 			
 			if (coverCount % randomCoverJump == 0)
 			{

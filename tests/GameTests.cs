@@ -215,8 +215,11 @@ public class GameTests
 		Assert.Equal(new[] { 0f, 10, 20, 30, 40 }.SelectMany(y => new[] { (0f, y), (40f, y) }).OrderBy(w => w), walls.OrderBy(w => w));
 
 		player.transform.position = new Vector2(10, 11);
-		Engine.Frame();
-		Assert.Contains(Engine.objects, o => o.name == "Platform(Clone)" && o.transform.position.y == 35);
+		Frames(3);
+		Assert.DoesNotContain(Engine.objects, o => o.name == "Platform(Clone)" && o.transform.position.y > 30);
+		player.transform.position = new Vector2(10, 31);
+		Frames(3);
+		Assert.Equal(35, Engine.objects.Where(o => o.name == "Platform(Clone)").Max(o => o.transform.position.y));
 	}
 
 	[Fact]

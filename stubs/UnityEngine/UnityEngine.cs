@@ -239,8 +239,11 @@ namespace UnityEngine
 			touching = now;
 
 			foreach (var behaviour in behaviours) Send(behaviour, "Update");
-			GUI.labels.Clear();
-			foreach (var behaviour in behaviours) Send(behaviour, "OnGUI");
+			for (int guiEvent = 0; guiEvent < 2; guiEvent++) //! OnGUI for the layout event, then the repaint event
+			{
+				GUI.labels.Clear();
+				foreach (var behaviour in behaviours) Send(behaviour, "OnGUI");
+			}
 
 			objects.RemoveAll(destroyed.Contains);
 			destroyed.Clear();
