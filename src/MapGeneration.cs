@@ -19,7 +19,7 @@ public class MapGeneration : MonoBehaviour {
 	public GameObject sides;
 	public float wallY1;
 	public int wallCounter;
-	public float wallHeight = (float)10;
+	public float wallHeight = 10;
 	private int colorGen;
 	private int coverGen;
 	public GameObject cover;
