@@ -31,8 +31,7 @@ public class FlashLightMove : MonoBehaviour {
 		moveSpeed = minDiffSpeed; //sets movement to lowest movement speed
 
 		//initialise gameobject
-		GameObject customImage = GameObject.Find("TestImage");
-		target = customImage.transform;
+		target = GameObject.Find("TestImage").transform;
 	}
 	
 	//! checks if faster than the max speed and, if  not, move towards player

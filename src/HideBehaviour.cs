@@ -37,8 +37,7 @@ public class HideBehaviour : MonoBehaviour
 			{
 				playerfound.found = true;
 				GameController.demonicEnergy--;
-				AudioSource audio = GetComponent<AudioSource>();
-				audio.Play();
+				GetComponent<AudioSource>().Play();
 			}
 
 		} //if not hidden, get caught by light and removes health.
