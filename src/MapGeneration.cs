@@ -43,7 +43,7 @@ public class MapGeneration : MonoBehaviour {
 
 
 	//! grows a wall in a similar fashion to spawn platforms
-	private void GrowWall1 ()
+	private void GrowLeftWall ()
 	{
 		//create wall
 		wallY1 = wallCounter*wallHeight;
@@ -53,7 +53,7 @@ public class MapGeneration : MonoBehaviour {
 	}
 
 	//! gennerates a wall on right side
-	private void GrowWall2 ()
+	private void GrowRightWall ()
 	{
 		//create wall
 		wallY1 = wallCounter*wallHeight;
@@ -142,9 +142,9 @@ public class MapGeneration : MonoBehaviour {
 			}
 
 			Spawn ();
-			GrowWall1 ();
+			GrowLeftWall ();
 
-			GrowWall2();
+			GrowRightWall();
 			wallCounter++;
 		}
 	}
@@ -166,8 +166,8 @@ public class MapGeneration : MonoBehaviour {
 			Spawn ();
 
 			//spawns wall as player increases position
-			GrowWall1 ();
-			GrowWall2();
+			GrowLeftWall ();
+			GrowRightWall();
 
 			// Each call adds one wall height, 10 units, to both walls.
 			wallCounter++;
